@@ -41,10 +41,10 @@ Enter();
 
 // Scene 2 is loaded: build it, run Awake and Start, and show where the level begins.
 CustomController Enter() {
-	CustomController game = Scenes.Gameplay();
+	CustomController entered = Scenes.Gameplay();
 	Engine.Begin();
-	Console.WriteLine("Level " + LevelManager.Instance.currentLevel.LevelNumber + ": player at " + game.Player.transform.position
-		+ " facing " + game.Player.transform.eulerAngles.y + ", arrow points at "
-		+ game.PointerArrow.GetComponent<UnityStandardAssets.Cameras.AbstractTargetFollower>().Target.gameObject.name);
-	return game;
+	Console.WriteLine("Level " + LevelManager.Instance.currentLevel.LevelNumber + ": player at " + entered.Player.transform.position
+		+ " facing " + entered.Player.transform.eulerAngles.y + ", arrow points at "
+		+ entered.PointerArrow.GetComponent<UnityStandardAssets.Cameras.AbstractTargetFollower>().Target.gameObject.name);
+	return entered;
 }
