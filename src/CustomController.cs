@@ -184,9 +184,11 @@ public class CustomController : MonoBehaviour {
         Time.timeScale = 1;
 
         // levels is indexed from zero while level numbers count from one here: from level 3,
-        // levels[3] is the fourth entry, which is then numbered 4 below.
-        LevelManager.Instance.currentLevel = GameObject.Find("LevelManager").GetComponent<LevelController>().levels[LevelManager.Instance.currentLevel.LevelNumber];
-        LevelManager.Instance.currentLevel.LevelNumber = levelNum + 1;
+        // levels[3] is the fourth entry, which is then numbered 4 below. After the last level,
+        // play goes round to the first.
+        LevelManager[] levels = GameObject.Find("LevelManager").GetComponent<LevelController>().levels;
+        LevelManager.Instance.currentLevel = levels[LevelManager.Instance.currentLevel.LevelNumber % levels.Length];
+        LevelManager.Instance.currentLevel.LevelNumber = levelNum % levels.Length + 1;
        
         Debug.Log("Level Number : " + LevelManager.Instance.currentLevel.LevelNumber);
         SceneManager.LoadScene(2);

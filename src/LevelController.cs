@@ -7,8 +7,13 @@ public class LevelController : MonoBehaviour {
 	public LevelManager[] levels;
 	public GameObject OnButtonClick;
 
+	static LevelController kept;
+
 	// Use this for initialization
 	void Start () {
+		// Only this visit's copy is kept: the one kept from an earlier visit goes.
+		if (kept != null) Destroy (kept.gameObject);
+		kept = this;
 		DontDestroyOnLoad (gameObject);
 
 		// GetInt returns 0 when the key was never saved, so a fresh install starts with level 1
@@ -30,7 +35,8 @@ public class LevelController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKeyDown(KeyCode.Escape)) {
+		// The first scene has none before it.
+		if (Input.GetKeyDown(KeyCode.Escape) && Application.loadedLevel > 0) {
 			Application.LoadLevel(Application.loadedLevel - 1);
 		}
 	

@@ -8,6 +8,10 @@ using System.Reflection;
 namespace UnityEngine {
 	public class Object {
 		public static void DontDestroyOnLoad(Object target) { ((GameObject)target).kept = true; }
+		public static void Destroy(Object obj) {
+			((GameObject)obj).SendMessage("OnDestroy");
+			Engine.Objects.Remove((GameObject)obj);
+		}
 	}
 
 	public class Component : Object {
@@ -149,10 +153,7 @@ namespace UnityEngine.SceneManagement {
 		public static void LoadScene(string sceneName) { LoadScene(Array.IndexOf(names, sceneName)); }
 		public static void LoadScene(int sceneBuildIndex) {
 			active = sceneBuildIndex;
-			foreach (GameObject o in Engine.Objects.Where(o => !o.kept).ToArray()) {
-				o.SendMessage("OnDestroy");
-				Engine.Objects.Remove(o);
-			}
+			foreach (GameObject o in Engine.Objects.Where(o => !o.kept).ToArray()) Object.Destroy(o);
 		}
 	}
 }

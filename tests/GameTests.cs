@@ -129,14 +129,14 @@ public class GameTests {
 		Assert.Equal(0, Scene());
 	}
 
-	[Fact]
-	public void NextPlaysTheFollowingLevel() {
-		CustomController game = Play(3);
+	[Theory, InlineData(3, 4), InlineData(10, 1)]
+	public void NextPlaysTheFollowingLevel(int level, int next) {
+		CustomController game = Play(level);
 		StringWriter log = Log();
 		game.Next();
-		Assert.Same(GameObject.Find("LevelManager").GetComponent<LevelController>().levels[3], LevelManager.Instance.currentLevel);
-		Assert.Equal(4, LevelManager.Instance.currentLevel.LevelNumber);
-		Assert.Contains("Level Number : 4", log.ToString());
+		Assert.Same(GameObject.Find("LevelManager").GetComponent<LevelController>().levels[next - 1], LevelManager.Instance.currentLevel);
+		Assert.Equal(next, LevelManager.Instance.currentLevel.LevelNumber);
+		Assert.Contains("Level Number : " + next, log.ToString());
 		Assert.Equal(2, Scene());
 		Assert.Null(GameObject.Find("GameController"));
 	}
