@@ -5,7 +5,7 @@ public class CameraController : MonoBehaviour {
     private float _lerpRate;
 
     private float _xRotation;
-    private float _yYRotation;
+    private float _yRotation;
 
     private void Rotate(float xMovement, float yMovement) {
         _xRotation += xMovement;
@@ -21,7 +21,7 @@ public class CameraController : MonoBehaviour {
     /// </summary>
     private void Update() {
         _xRotation = Mathf.Lerp(_xRotation, 0, _lerpRate);
-        _yYRotation = Mathf.Lerp(_yYRotation, 0, _lerpRate);
+        _yRotation = Mathf.Lerp(_yRotation, 0, _lerpRate);
         transform.eulerAngles += new Vector3(0, _xRotation, 0);
     }
 
