@@ -14,7 +14,7 @@ public class JawScript : MonoBehaviour {
 	public GameObject EnableOnHydraulic;
 	public GameObject HydraulicButton;
 
-	private bool isGarbageInside;
+	private bool isSandInBucket;
 	private bool isTruckReadyToActivate;
 	private bool isAlreadyEntered; 
 
@@ -52,12 +52,12 @@ public class JawScript : MonoBehaviour {
 
 		if (other.gameObject.tag == "Beach") { 
 			SandInBucket.SetActive (true);
-			isGarbageInside = true;
+			isSandInBucket = true;
 
 		}
 		// The truck only counts after the bucket has touched the beach, so sand must be dug before
 		// it can be dumped.
-		if (other.gameObject.tag == "Truck" && isGarbageInside) {
+		if (other.gameObject.tag == "Truck" && isSandInBucket) {
 			SandInTruck.SetActive(true);
 			isTruckReadyToActivate = true;
 		}
